@@ -1,5 +1,5 @@
 // stand-in for the Unity engine, which can't run here: only the members that the scripts call,
-// each doing the plain engine work, and Engine.Frame for the engine's own frame loop
+// and Engine.Frame for the engine's frame loop
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -93,7 +93,7 @@ namespace UnityEngine
 	}
 
 	public static class Engine {
-		// runs one frame of deltaTime seconds: Start once, then Update on every behaviour, then the agents move
+		// one frame: Start once, then Update on every behaviour, then the agents move
 		public static void Frame (float deltaTime) {
 			Time.deltaTime = deltaTime;
 			Time.timeSinceLevelLoad += deltaTime;
@@ -112,14 +112,13 @@ namespace UnityEngine
 		// calls the method, public or private; false when the component has none
 		internal static bool Call (Component c, string method, params object[] args) {
 			MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m != null) m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
+			if (m != null) m.Invoke(c, args);
 			return m != null;
 		}
 	}
 
 	public static class Time {
-		public static float timeSinceLevelLoad { get; internal set; }
-		public static float deltaTime { get; internal set; }
+		public static float timeSinceLevelLoad, deltaTime;
 	}
 
 	public static class Mathf {
@@ -129,15 +128,11 @@ namespace UnityEngine
 	public static class PlayerPrefs {
 		static Dictionary<string, int> ints = new Dictionary<string, int>();
 		public static void SetInt (string key, int value) { ints[key] = value; }
-		public static int GetInt (string key) {
-			int value;
-			ints.TryGetValue(key, out value);
-			return value;
-		}
+		public static int GetInt (string key) { return ints.GetValueOrDefault(key); }
 	}
 
 	public static class Application {
-		public static int loadedLevel { get; private set; }
+		public static int loadedLevel;
 		public static void LoadLevel (int index) {
 			GameObject.level.Clear();
 			loadedLevel = index;

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class iTweenPath : MonoBehaviour {
 	public string pathName = "";
-	public Vector3[] nodes = new Vector3[0];
+	public Vector3[] nodes;
 
 	// the nodes of the loaded level's path of that name
 	public static Vector3[] GetPath (string requestedName) {
