@@ -18,7 +18,7 @@ public class Timer : MonoBehaviour
 	private float timeDelay;
 	//How many seconds after which Toggle returns true
 	
-	private GameObject TimerDispaly;
+	private GameObject TimerDisplay;
 	//To display the spawn timer
 	
 	private float temp;
@@ -43,7 +43,7 @@ public class Timer : MonoBehaviour
 	public void Start() 
 	{
 		//Fetch the game object where CountDownDisplay is displayed
-		TimerDispaly = GameObject.Find("TimerText");
+		TimerDisplay = GameObject.Find("TimerText");
 
 		//Reset to ensure Toggle does not return a counter value leftover from previous starts 
 		reset();
@@ -68,7 +68,7 @@ public class Timer : MonoBehaviour
 		temp = GameController.TimerPerlevel[Application.loadedLevel - 4] - Mathf.RoundToInt((float)seconds) ;
 		
 		//Use the text dispaly object to display the countdown timer
-		TimerDispaly.GetComponent<Text>().text = temp.ToString ();
+		TimerDisplay.GetComponent<Text>().text = temp.ToString ();
 		
 		// Number of sec completed : current time - start time - paused time
 
