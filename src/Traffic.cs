@@ -3,15 +3,15 @@ using UnityEngine;
 public class Traffic : MonoBehaviour {
 		
 		private const float agentspeed = 8;
-		private NavMeshAgent nmg;
+		private NavMeshAgent agent;
 		public GameObject[] Targets;
 		public GameObject temp;
 		private int counter;
 	// Use this for initialization
 		void Start () {
 
-				nmg = transform.GetComponent<NavMeshAgent> ();
-				nmg.speed = agentspeed;
+				agent = transform.GetComponent<NavMeshAgent> ();
+				agent.speed = agentspeed;
 				counter = 0;
 
 		}
@@ -22,7 +22,7 @@ public class Traffic : MonoBehaviour {
 				// Targets must be non-empty; waypoints are visited in order, wrapping to index 0
 				// after the last.
 				temp = Targets [counter]; 
-				nmg.SetDestination (temp.transform.position);
+				agent.SetDestination (temp.transform.position);
 						
 				// The destination is re-sent every frame; a waypoint counts as reached within 2
 				// units.
