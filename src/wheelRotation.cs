@@ -28,10 +28,10 @@ public class wheelRotation : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-			foreach (Transform temp in Wheels) 
+			foreach (Transform wheel in Wheels) 
 			{
 				// Every wheel spins at the single Wheel collider's rpm, scaled by frame time.
-				temp.transform.Rotate(new Vector3 (Wheel.rpm * 12 * Time.deltaTime, 0, 0));
+				wheel.Rotate(new Vector3 (Wheel.rpm * 12 * Time.deltaTime, 0, 0));
 			}
 	}
 	
