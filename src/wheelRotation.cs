@@ -18,9 +18,8 @@ public class wheelRotation : MonoBehaviour
 		                                    	 COM.localPosition.y * transform.localScale.y, 
 		        	                             COM.localPosition.z * transform.localScale.z);
 			
-			Material temp = GiveCurrentMaterial();
 			// The saved index picks from the loaded truck textures; unset it is 0.
-			temp.mainTexture = (Texture)textures[PlayerPrefs.GetInt("CurrentTexture")];
+			GiveCurrentMaterial().mainTexture = (Texture)textures[PlayerPrefs.GetInt("CurrentTexture")];
 			
 		
 	}
