@@ -21,8 +21,6 @@ public class Timer : MonoBehaviour
 	private GameObject TimerDisplay;
 	//To display the spawn timer
 	
-	private float temp;
-	
 	//reset the timer variable
 	public void reset()
 	{
@@ -65,10 +63,10 @@ public class Timer : MonoBehaviour
 
 		// Only valid in scenes at index 4 or above, since TimerPerlevel entry 0 belongs to scene
 		// 4. Shows the level's budget minus rounded elapsed seconds, e.g. 120 - round(37.6) = 82.
-		temp = GameController.TimerPerlevel[Application.loadedLevel - 4] - Mathf.RoundToInt((float)seconds) ;
+		int countdown = GameController.TimerPerlevel[Application.loadedLevel - 4] - Mathf.RoundToInt((float)seconds);
 		
 		//Use the text dispaly object to display the countdown timer
-		TimerDisplay.GetComponent<Text>().text = temp.ToString ();
+		TimerDisplay.GetComponent<Text>().text = countdown.ToString ();
 		
 		// Number of sec completed : current time - start time - paused time
 
